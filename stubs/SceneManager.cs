@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine's scene manager (see UnityEngine.cs): scenes are not written, so a
-// load only makes the scene active, empties the old one and tells the host to build the new one.
+// Stand-in for Unity's scene manager: a load empties the scene and asks the host to build the new one.
 using System;
 
 namespace UnityEngine.SceneManagement;

@@ -1,6 +1,5 @@
-// Stand-in for the Unity engine, the host that loads the game's scripts: only the members that src/,
-// the example and the tests use, and one frame loop (Engine.Step). No rendering, no sound, no physics
-// beyond moving each Rigidbody2D by the force it was given.
+// Stand-in for the Unity engine: only the members that src/, the example and the tests use, and one
+// frame loop (Engine.Step). No rendering, no sound, no physics beyond moving bodies by their force.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -52,7 +51,7 @@ public static class Input
     public static bool GetButtonUp(string buttonName) => up.Contains(buttonName);
     public static bool GetKeyDown(string name) => down.Contains(name);
 
-    // The host's side: a press or release counts in the next frame only; an axis keeps its value.
+    // The host's side: a press or release counts for one frame.
     public static void Press(string name) => down.Add(name);
     public static void Release(string name) => up.Add(name);
     public static void SetAxis(string axisName, float value) => axes[axisName] = value;
@@ -87,7 +86,7 @@ public class Component
 {
     public GameObject gameObject { get; internal set; }
     public Transform transform => gameObject.transform;
-    public T GetComponent<T>() => gameObject.GetComponent<T>();
+
     internal Component CopyTo(GameObject owner)
     {
         Component copy = (Component)MemberwiseClone();
@@ -170,7 +169,6 @@ public class ParticleSystem : Component
     }
 }
 
-// The engine's frame loop, shared by the example and the tests.
 public static class Engine
 {
     internal static List<GameObject> objects = new List<GameObject>();
@@ -216,7 +214,7 @@ public static class Engine
     // What the physics engine does when a collider enters a trigger: OnTriggerEnter2D on each script.
     public static void Trigger(GameObject target, Collider2D other)
     {
-        foreach (MonoBehaviour script in All<MonoBehaviour>(new[] { target }))
+        foreach (MonoBehaviour script in All<MonoBehaviour>(objects.Where(o => o == target)))
         {
             script.Send("OnTriggerEnter2D", other);
         }

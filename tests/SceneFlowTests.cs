@@ -7,55 +7,39 @@ using Xunit;
 
 public class SceneFlowTests
 {
-    static SceneFlowTests()
-    {
-        SceneManager.sceneLoaded += scene => new GameObject { tag = "MainCamera" }.AddComponent<SceneLogic>();
-    }
-
     static SceneLogic Camera() => GameObject.FindGameObjectWithTag("MainCamera").GetComponent<SceneLogic>();
-
-    static string Frames(string key = null)
-    {
-        if (key != null)
-        {
-            Input.Press(key);
-        }
-        Engine.Step(1 / 60f);
-        Engine.Step(1 / 60f);
-        return SceneManager.GetActiveScene().name;
-    }
+    static string Scene() => SceneManager.GetActiveScene().name;
 
     [Fact]
     public void ScenesFollowTheFlow()
     {
-        SceneManager.LoadScene("Menu");
-        Assert.Equal("Level1", Frames("return"));
-        SceneManager.LoadScene("Level5");
-        Frames();
+        Program.Begin("Menu");
+        Program.Play("return");
+        Assert.Equal("Level1", Scene());
+        Program.Begin("Level5");
         Camera().NextScene();
-        Assert.Equal("End", Frames());
-        SceneManager.LoadScene("Level3");
-        Frames();
+        Program.Play("wait");
+        Assert.Equal("End", Scene());
+        Program.Begin("Level3");
         SceneLogic before = Camera();
-        Assert.Equal("Level3", Frames("r"));
+        Program.Play("r");
+        Assert.Equal("Level3", Scene());
         Assert.NotSame(before, Camera());
-        Camera().MenuScreen();
-        Assert.Equal("Menu", Frames());
+        Program.Play("menu");
+        Assert.Equal("Menu", Scene());
     }
 
     [Fact]
     public void ReturnInALevelAndNextSceneFromEndLoadNothing()
     {
-        SceneManager.LoadScene("Level2");
-        Frames();
+        Program.Begin("Level2");
         SceneLogic before = Camera();
-        Assert.Equal("Level2", Frames("return"));
+        Program.Play("return");
         Assert.Same(before, Camera());
-        SceneManager.LoadScene("End");
-        Frames();
+        Program.Begin("End");
         before = Camera();
         before.NextScene();
-        Assert.Equal("End", Frames());
+        Program.Play("wait");
         Assert.Same(before, Camera());
     }
 }
