@@ -29,9 +29,7 @@ public class MagnetController : MonoBehaviour
     {
         float verticalAxis = Input.GetAxis("Vertical");
         force = maxForce * verticalAxis;
-        // The cap checks horizontal speed although the force is vertical, so vertical speed is
-        // never limited here.
-        if (Mathf.Abs(myRigidbody2D.velocity.x) < maxSpeed)
+        if (Mathf.Abs(myRigidbody2D.velocity.y) < maxSpeed)
         {
             // Scaled by frame time: at 60 fps full stick adds about 500 per frame.
             myRigidbody2D.AddForce(new Vector2(0, force * Time.deltaTime));

@@ -19,8 +19,9 @@ public class LevelTests
     {
         Program.Begin("Level1");
         Assert.Contains("pull=-300 particles=10 sound=on", Program.Play("jump"));
-        Assert.Contains("pull=0 particles=0 sound=off", Program.Play("up 1"));
+        Assert.Contains("pull=0 particles=0 sound=off", Program.Play("up 2"));
         Assert.True(Program.magnet.transform.position.y > 2);
+        Assert.InRange(Program.magnet.GetComponent<Rigidbody2D>().velocity.y, 7, 7.1f);
     }
 
     [Fact]
