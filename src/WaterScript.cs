@@ -42,19 +42,18 @@ public class WaterScript : MonoBehaviour
     {
         // Timeline: drain until 30 s, rise from 30 to 40 s, drain again after 40 s, judge at 45 s.
         timer = timer + Time.deltaTime;
-        float wait = 0;
-        if (timer > 30-wait)
+        if (timer > 30)
         {
             state = 1;
         }
 
-        if (timer > 40-wait)
+        if (timer > 40)
         {
             state = 0;
         }
 
         // gameEnd makes the verdict, sound and scheduled scene change happen once.
-        if(timer > 45-wait && gameEnd == false)
+        if(timer > 45 && gameEnd == false)
         {
             gameEnd = true;
             if(GameObject.FindGameObjectsWithTag("Car").Length == startingCars)
